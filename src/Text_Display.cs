@@ -290,8 +290,8 @@ public class Text_Display : MonoBehaviour
                                 else
                                 {
                                     // GetGaslitResponse throws when the key is missing; an empty
-                                    // string, not null, still counts as a reply here.
-                                    if (targetObject.GetGaslitResponse(verb) != null)
+                                    // entry falls back to the normal reply.
+                                    if (!string.IsNullOrEmpty(targetObject.GetGaslitResponse(verb)))
                                     {
                                         AppendLogText(targetObject.GetGaslitResponse(verb));
                                     }

@@ -95,6 +95,15 @@ public class GameTests
     }
 
     [Fact]
+    public void InPsychosisAGaslitObjectGivesItsGaslitReplyOrElseItsNormalOne()
+    {
+        Intro();
+        Event(10);
+        Assert.Contains("The Clock has no hands.", Say("look clock"));
+        Assert.EndsWith(" > wait clock\nIt tries to wait the Clock.\n", Say("wait clock"));
+    }
+
+    [Fact]
     public void PickUpThrowAndUseOn()
     {
         Free();
