@@ -33,8 +33,7 @@ public class SaverLoader : MonoBehaviour
     }
 
     /// <summary>
-    /// The held item is written only when something is held, so an earlier value stays in the
-    /// slot's key.
+    /// The held item is always written, -1 when nothing is held.
     /// </summary>
     public void SaveToSlot(int saveslot)
     {
@@ -55,19 +54,15 @@ public class SaverLoader : MonoBehaviour
         PlayerPrefs.SetInt("miss_looking_" + i, miss.looking ? 1 : 0);
 
         // Save Doll Data
-        if (player.heldObject != null)
-        {
-            // This key has no underscore before the slot number, unlike the other keys.
-            PlayerPrefs.SetInt("doll_holding" + i, player.heldObject.ID);
-        }
+        // This key has no underscore before the slot number, unlike the other keys.
+        PlayerPrefs.SetInt("doll_holding" + i, player.heldObject != null ? player.heldObject.ID : -1);
 
         // Save Item Locations
         PickUpToys(saveslot);
     }
 
     /// <summary>
-    /// Placement keys have no slot suffix, so every slot shares one object map; only the count is
-    /// stored per slot.
+    /// Placement keys carry the slot number, so each slot keeps its own object map.
     /// </summary>
     public void PickUpToys(int currsave) //to pick up toys for saving
     {
@@ -79,12 +74,12 @@ public class SaverLoader : MonoBehaviour
         foreach (Object obj in FindFirstObjectByType<Room>().GetComponentsInChildren<Object>())
         {
             // 0 means inside the room.
-            PlayerPrefs.SetInt("object" + obj.ID.ToString(), 0);
+            PlayerPrefs.SetInt("object" + obj.ID.ToString() + "_" + currsave.ToString(), 0);
             numToys++;
         }
         foreach (Object obj in FindFirstObjectByType<outside>().GetComponentsInChildren<Object>())
         {
-            PlayerPrefs.SetInt("object" + obj.ID.ToString(), 1);
+            PlayerPrefs.SetInt("object" + obj.ID.ToString() + "_" + currsave.ToString(), 1);
             numToys++;
         }
 
@@ -102,6 +97,9 @@ public class SaverLoader : MonoBehaviour
 
         // Load Log Data
         log2.text = PlayerPrefs.GetString("save_" + i + "_log");
+        // The log types on from its own text, so it starts again from the slot's.
+        FindFirstObjectByType<Text_Display>().ClearLog();
+        FindFirstObjectByType<Text_Display>().AppendLogText(log2.text);
 
         // Load Miss Data
         miss.bemusedAmused = PlayerPrefs.GetInt("miss_stat1_" + i);
@@ -141,13 +139,14 @@ public class SaverLoader : MonoBehaviour
         }
         // IDs run from 1 up to the count minus one, so object 0 and the highest ID are never
         // placed.
+        player.heldObject = null;
         for (int i = 1; i < PlayerPrefs.GetInt("objcount_" + currload.ToString()); i++)
         {
             foreach (Object obj in objs)
             {
                 if (obj.ID == i)
                 {
-                    if (PlayerPrefs.GetInt("object" + i.ToString()) == 0)
+                    if (PlayerPrefs.GetInt("object" + i.ToString() + "_" + currload.ToString()) == 0)
                     {
                         obj.EnterRoom();
                     }
@@ -156,7 +155,6 @@ public class SaverLoader : MonoBehaviour
                         obj.LeaveRoom();
                     }
                 }
-                // A missing key reads as 0, so an object with ID 0 may become the held one.
                 if (obj.ID == PlayerPrefs.GetInt("doll_holding" + currload.ToString()))
                 {
                     player.heldObject = obj;

@@ -191,6 +191,35 @@ public class GameTests
     }
 
     [Fact]
+    public void EachSlotKeepsItsOwnPlaces()
+    {
+        Free();
+        Say("/savelist", "/save 1", "grab cup", "throw cup", "mirror", "/save 2", "/loadlist", "/load 1");
+        Assert.True(InRoom("Mirror"));
+        Assert.False(InRoom("Glass"));
+    }
+
+    [Fact]
+    public void ASlotComesBackWithWhatTheDollHeldWhenSaved()
+    {
+        Free();
+        Say("grab cup", "/savelist", "/save 1", "/save 2", "throw cup", "clock", "/save 2", "/loadlist", "/load 2");
+        Assert.Null(Self.heldObject);
+        Say("/load 1");
+        Assert.Equal("Cup", Self.heldObject.name);
+    }
+
+    [Fact]
+    public void AfterALoadTheNextReplyFollowsTheLoadedLog()
+    {
+        Free();
+        Say("/savelist", "/save 1");
+        string saved = Log;
+        Say("look room", "/loadlist", "/load 1", "look cup");
+        Assert.Equal(saved + "\n > look cup\nIt tries to look the Cup.", Log);
+    }
+
+    [Fact]
     public void SaveAndLoadListsAreNeverShownTogetherAndVerbsAndNoteToggle()
     {
         Say("/savelist", "/loadlist");
