@@ -141,12 +141,7 @@ public static class Game
     public static void Enter(string line)
     {
         Text_Display display = Object.FindFirstObjectByType<Text_Display>();
-        if (!line.StartsWith("/") && display)
-        {
-            display.logInput.GetComponent<Text>().text = line;
-            display.ThinkAboutInput();
-        }
-        else if (line.StartsWith("/"))
+        if (line.StartsWith("/"))
         {
             string[] words = line.Split(' ');
             int slot = 0;
@@ -165,6 +160,11 @@ public static class Game
             };
             string shown = string.Join(" | ", panels.Where(panel => panel.activeSelf).Select(panel => panel.name));
             Console.WriteLine(clicked ? $"[shown: {(shown == "" ? "none" : shown)}]" : "[no such button here]");
+        }
+        else if (display)
+        {
+            display.logInput.GetComponent<Text>().text = line;
+            display.ThinkAboutInput();
         }
         Settle();
     }
