@@ -115,6 +115,7 @@ public class Text_Display : MonoBehaviour
         {
             AppendLogText(" > " + wherewego);
             Object targetObject = null;
+            bool answering = causeEffectThrow || causeEffectUse;
 
             // A pending throw or use reads this input as the target rather than as a new command.
             if (causeEffectThrow) //we have to think about throwing this object
@@ -151,8 +152,8 @@ public class Text_Display : MonoBehaviour
             }
 
             // Picks the first room object whose name is in the input and falls back to Self unless
-            // this was "look room".
-            if (!causeEffectThrow && !causeEffectUse)
+            // this was "look room" or it names an outside object. An answer to a pending prompt skips this.
+            if (!answering)
             {
                 foreach (Object thing in Room.GetComponentsInChildren<Object>())
                 {
@@ -167,6 +168,7 @@ public class Text_Display : MonoBehaviour
                     {
                         if (wherewego.Contains(outsidething.myName.ToLower()))
                         {
+                            targetObject = null;
                             break;
                         }
                         else

@@ -73,6 +73,7 @@ public class GameTests
     {
         Intro();
         Assert.EndsWith(" > look room\nThere is a Scissors, Rope, Cup, Mirror, and a Clock.\n", Say("look room"));
+        Assert.EndsWith(" > look glass\n", Say("look glass"));
         Assert.EndsWith(" > look clock\nIt tries to look the Clock.\nReality seems to shift a little.\n", Say("look clock"));
         Text_Display display = Find<Text_Display>();
         display.ThinkAboutInput();
@@ -113,6 +114,8 @@ public class GameTests
         Assert.Contains("It isn't holding the Cup.", Say("throw cup"));
         Say("grab cup");
         Assert.Contains("Doll foolishly tries to throw an object at itself.", Say("throw cup", "cup"));
+        Say("throw cup");
+        Assert.DoesNotContain("at what?", Say("throw the cup at the clock"));
         Assert.Contains("It throws the Cup at the Clock.", Say("throw cup", "clock"));
         Assert.Null(Self.heldObject);
     }
