@@ -346,7 +346,7 @@ public class EventList : MonoBehaviour
                 doll.ChangeDollState(Doll.DollState.bleeding);
             break;
             case 36:
-                if (MissCheck()) 
+                if (miss.transform.parent.GetComponent<Room>())
                 {
                     FindFirstObjectByType<Text_Display>().AppendLogText("Miss hears you singing and smiles. Her expression softens more than it has in a while and she makes a joke about monetizing its voice.");
                     DoEvent(1);

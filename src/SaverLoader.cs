@@ -137,10 +137,9 @@ public class SaverLoader : MonoBehaviour
         {
             objs.Add(obj);
         }
-        // IDs run from 1 up to the count minus one, so object 0 and the highest ID are never
-        // placed.
+        // IDs run from 0 up to the count minus one.
         player.heldObject = null;
-        for (int i = 1; i < PlayerPrefs.GetInt("objcount_" + currload.ToString()); i++)
+        for (int i = 0; i < PlayerPrefs.GetInt("objcount_" + currload.ToString()); i++)
         {
             foreach (Object obj in objs)
             {
