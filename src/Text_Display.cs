@@ -152,7 +152,8 @@ public class Text_Display : MonoBehaviour
             }
 
             // Picks the first room object whose name is in the input and falls back to Self unless
-            // this was "look room" or it names an outside object. An answer to a pending prompt skips this.
+            // this was "look room" or it names an outside object. An answer to a pending prompt
+            // skips this.
             if (!answering)
             {
                 foreach (Object thing in Room.GetComponentsInChildren<Object>())
