@@ -36,7 +36,7 @@ public class ConceptOfTime : MonoBehaviour
             testGaslight = false;
         }
 
-        if (FindFirstObjectByType<Genevieve>().GetComponentInParent<Room>() != null && FindFirstObjectByType<Doll>().myState == global::Doll.DollState.bleeding)
+        if (FindFirstObjectByType<Genevieve>().GetComponentInParent<Room>() != null && FindFirstObjectByType<Doll>().myState == Doll.DollState.bleeding)
         {
             witnessingBlood = true;
         }

@@ -193,8 +193,7 @@ public class Genevieve : MonoBehaviour
     /// </summary>
     public void EnterRoom()
     {
-        int time = timeline.TimeStep;
-        nextSearch = time + Random.Range(2,6);
+        nextSearch = timeline.TimeStep + Random.Range(2,6);
         print(nextSearch);
         
         if(this.transform.parent.GetComponent<outside>())

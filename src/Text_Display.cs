@@ -142,13 +142,13 @@ public class Text_Display : MonoBehaviour
                         theRoom = (theRoom + "and a " + thing.name);
                         theRoom += ".";
                     }
-                    else if (thing.name.ToString() != "self")
+                    else if (thing.name != "self")
                     {
-                        theRoom += $"{thing.name.ToString()}";
+                        theRoom += thing.name;
                         theRoom += ", ";
                     }
                 }
-                AppendLogText($"{theRoom}");
+                AppendLogText(theRoom);
             }
 
             // Picks the first room object whose name is in the input and falls back to Self unless
