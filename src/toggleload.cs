@@ -25,14 +25,14 @@ public class toggleload : MonoBehaviour
         {
             FindAnyObjectByType<togglesave>().saveobject.SetActive(false);
         }
-        if (loadobject.gameObject.activeSelf)
+        if (loadobject.activeSelf)
         {
-            loadobject.gameObject.SetActive(false);
+            loadobject.SetActive(false);
             return;
         }
         else
         {
-            loadobject.gameObject.SetActive(true);
+            loadobject.SetActive(true);
         }
         
     }

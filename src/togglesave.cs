@@ -24,14 +24,14 @@ public class togglesave : MonoBehaviour
         {
             FindAnyObjectByType<toggleload>().loadobject.SetActive(false);
         }
-        if (saveobject.gameObject.activeSelf)
+        if (saveobject.activeSelf)
         {
-            saveobject.gameObject.SetActive(false);
+            saveobject.SetActive(false);
             return;
         }
         else
         {
-            saveobject.gameObject.SetActive(true);
+            saveobject.SetActive(true);
         }
         
     }

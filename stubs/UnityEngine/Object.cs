@@ -49,7 +49,6 @@ namespace UnityEngine
             transform = new Transform { owner = this };
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
