@@ -11,7 +11,7 @@ public class SaverLoader : MonoBehaviour
     /// Cached in Start, so the scene must have one of each before saving or loading.
     /// </summary>
     Genevieve miss;
-    Text log2;
+    Text logText;
     ConceptOfTime timekeep;
     Doll player;
 
@@ -21,7 +21,7 @@ public class SaverLoader : MonoBehaviour
     void Start()
     {
         miss = FindFirstObjectByType<Genevieve>();
-        log2 = FindFirstObjectByType<logoutput>().GetComponent<Text>();
+        logText = FindFirstObjectByType<logoutput>().GetComponent<Text>();
         timekeep = FindFirstObjectByType<ConceptOfTime>();
         player = FindFirstObjectByType<Doll>();
     }
@@ -43,7 +43,7 @@ public class SaverLoader : MonoBehaviour
         PlayerPrefs.SetInt("current_time_" + i, timekeep.TimeStep);
 
         // Save Log Data
-        PlayerPrefs.SetString("save_" + i + "_log", log2.text);
+        PlayerPrefs.SetString("save_" + i + "_log", logText.text);
 
         // Save Miss Data
         PlayerPrefs.SetInt("miss_stat1_" + i, miss.bemusedAmused);
@@ -66,7 +66,6 @@ public class SaverLoader : MonoBehaviour
     /// </summary>
     public void PickUpToys(int currsave) //to pick up toys for saving
     {
-        // Counts across calls would pile up if this were not reset.
         numToys = 0; //if this isn't here it will store incorrect numbers, major important!
 
         // obj in insideRoom gets saved as "false" while obj in outside gets saved as "true"
@@ -96,10 +95,10 @@ public class SaverLoader : MonoBehaviour
         timekeep.TimeStep = PlayerPrefs.GetInt("current_time_" + i);
 
         // Load Log Data
-        log2.text = PlayerPrefs.GetString("save_" + i + "_log");
+        logText.text = PlayerPrefs.GetString("save_" + i + "_log");
         // The log types on from its own text, so it starts again from the slot's.
         FindFirstObjectByType<Text_Display>().ClearLog();
-        FindFirstObjectByType<Text_Display>().AppendLogText(log2.text);
+        FindFirstObjectByType<Text_Display>().AppendLogText(logText.text);
 
         // Load Miss Data
         miss.bemusedAmused = PlayerPrefs.GetInt("miss_stat1_" + i);
